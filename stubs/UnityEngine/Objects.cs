@@ -28,16 +28,13 @@ namespace UnityEngine {
 		}
 
 		public static void Destroy(Object obj) {
-			GameObject gameObject = (GameObject)obj;
-			gameObject.live = false;
-			GameObject.loaded.Remove(gameObject);
+			GameObject.loaded.Remove((GameObject)obj);
 		}
 	}
 
 	public class GameObject : Object {
 		internal static readonly List<GameObject> loaded = new List<GameObject>();
 		internal readonly List<Component> components = new List<Component>();
-		internal bool live = true;
 		bool active = true;
 		public string tag = "Untagged";
 		public int layer;
@@ -53,7 +50,7 @@ namespace UnityEngine {
 		public bool activeSelf { get { return active; } }
 
 		public bool activeInHierarchy {
-			get { return live && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+			get { return active && loaded.Contains(this) && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
 		public void SetActive(bool value) {
