@@ -48,15 +48,15 @@ public class GameWon : MonoBehaviour {
 				alreadyCanvasLoaded = true;
 				int activeLevel = SceneManager.GetActiveScene ().buildIndex;
 				// Build indices fill 15-level chapters. Index 20 saves 5 as LEVEL_CLEARED_CH02,
-				// and indices above 45 save nothing.
+				// unless more is saved already, and indices above 45 save nothing.
 				if (activeLevel <= 15) {
-					PlayerPrefs.SetInt ("LEVEL_CLEARED_CH01", activeLevel);	
+					PlayerPrefs.SetInt ("LEVEL_CLEARED_CH01", Mathf.Max (activeLevel, PlayerPrefs.GetInt ("LEVEL_CLEARED_CH01")));	
 				}
 				else if(activeLevel > 15 && activeLevel <= 30) {
-					PlayerPrefs.SetInt ("LEVEL_CLEARED_CH02", (activeLevel - 15));	
+					PlayerPrefs.SetInt ("LEVEL_CLEARED_CH02", Mathf.Max ((activeLevel - 15), PlayerPrefs.GetInt ("LEVEL_CLEARED_CH02")));	
 				}
 				else if(activeLevel > 30 && activeLevel <= 45) {
-					PlayerPrefs.SetInt ("LEVEL_CLEARED_CH03", (activeLevel - 30));	
+					PlayerPrefs.SetInt ("LEVEL_CLEARED_CH03", Mathf.Max ((activeLevel - 30), PlayerPrefs.GetInt ("LEVEL_CLEARED_CH03")));	
 				}
 			}
 
@@ -68,7 +68,9 @@ public class GameWon : MonoBehaviour {
 			gameWon = true;
 			parentGameWorld.SendMessage ("OnGameWon");
 			Vector3 animationLocation = new Vector3(coll.transform.position.x,coll.transform.position.y,coll.transform.position.z-5);
-			level_ID_text.text = "" + SceneManager.GetActiveScene ().buildIndex;
+			if (level_ID_text != null) {
+				level_ID_text.text = "" + SceneManager.GetActiveScene ().buildIndex;
+			}
 		}
 	}
 }

@@ -168,7 +168,9 @@ public class LevelTests : SceneTest {
 	[InlineData(20, "LEVEL_CLEARED_CH02", 5)]
 	[InlineData(40, "LEVEL_CLEARED_CH03", 10)]
 	[InlineData(46, "LEVEL_CLEARED_CH03", 0)]
-	public void AWinSavesTheLevelWithinItsChapter(int level, string key, int saved) {
+	[InlineData(20, "LEVEL_CLEARED_CH02", 10, 10)]
+	public void AWinSavesTheLevelWithinItsChapter(int level, string key, int saved, int clearedBefore = 0) {
+		PlayerPrefs.SetInt(key, clearedBefore);
 		Load(level);
 		Collide("Goal", "Orange");
 		Engine.RunFrames(101);

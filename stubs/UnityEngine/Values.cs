@@ -77,6 +77,10 @@ namespace UnityEngine {
 		public static float Lerp(float a, float b, float t) {
 			return a + (b - a) * (t < 0f ? 0f : t > 1f ? 1f : t);
 		}
+
+		public static int Max(int a, int b) {
+			return a > b ? a : b;
+		}
 	}
 
 	public static class Random {
