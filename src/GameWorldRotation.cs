@@ -17,6 +17,11 @@ public class GameWorldRotation : MonoBehaviour {
 		RequestInterstitial ();
 	}
 
+	// Each load of the level makes its own interstitial, so the old one is released.
+	void OnDestroy () {
+		interstitial.Destroy ();
+	}
+
 	private void RequestInterstitial()
 	{
 		string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";

@@ -61,12 +61,14 @@ public class LaserScript : MonoBehaviour {
 			}
 		}
 		// Intensity starts at 0.4 and drops 0.02 per frame, so a shake lasts about 20 frames. Each
-		// frame the camera jumps to a random offset from where the shake began.
+		// frame the camera jumps to a random offset from where the shake began, and it goes back
+		// there at the end.
 		if (ShakeIntensity > 0) {
 			GameObject.Find ("Main Camera").transform.position = OriginalPos + UnityEngine.Random.insideUnitSphere * ShakeIntensity;
 
 			ShakeIntensity -= ShakeDecay;
 		} else if (Shaking) {
+			GameObject.Find ("Main Camera").transform.position = OriginalPos;
 			Shaking = false;
 
 		}

@@ -23,12 +23,14 @@ public class PlayerDeath : MonoBehaviour {
 	void Update () {
 
 		// Intensity starts at 0.4 and drops 0.02 per frame, about 20 frames in all. Each frame the
-		// camera is placed at a random offset from its position when the shake began.
+		// camera is placed at a random offset from its position when the shake began, and goes
+		// back there when it ends.
 		if (ShakeIntensity > 0) {
 			GameObject.Find ("Main Camera").transform.position = OriginalPos + UnityEngine.Random.insideUnitSphere * ShakeIntensity;
 
 			ShakeIntensity -= ShakeDecay;
 		} else if (Shaking) {
+			GameObject.Find ("Main Camera").transform.position = OriginalPos;
 			Shaking = false;
 
 		}

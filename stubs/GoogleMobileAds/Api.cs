@@ -18,7 +18,7 @@ namespace GoogleMobileAds.Api {
 	}
 
 	public class BannerView {
-		// The game keeps no reference to its banner, so the last one made is kept here.
+		// The game's reference to its banner is private, so the last one made is kept here.
 		public static BannerView last;
 		public readonly AdSize size;
 		public readonly AdPosition position;
@@ -32,6 +32,10 @@ namespace GoogleMobileAds.Api {
 
 		public void LoadAd(AdRequest request) {
 			loaded = true;
+		}
+
+		public void Destroy() {
+			loaded = false;
 		}
 	}
 
@@ -53,6 +57,10 @@ namespace GoogleMobileAds.Api {
 
 		public void Show() {
 			shows++;
+		}
+
+		public void Destroy() {
+			loaded = false;
 		}
 	}
 }

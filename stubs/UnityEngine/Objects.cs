@@ -27,8 +27,16 @@ namespace UnityEngine {
 			return copy.components[source.components.IndexOf(original as Component)] as T;
 		}
 
+		// Scripts hear OnDestroy once they have started: the engine runs Start before a scene can
+		// be left.
 		public static void Destroy(Object obj) {
 			GameObject.loaded.Remove((GameObject)obj);
+			foreach (Component component in ((GameObject)obj).components) {
+				MonoBehaviour script = component as MonoBehaviour;
+				if (script != null && script.started) {
+					script.Call("OnDestroy");
+				}
+			}
 		}
 	}
 
