@@ -67,7 +67,6 @@ public class GameWon : MonoBehaviour {
 		if (!gameWon && coll.gameObject.tag == "Orange") {
 			gameWon = true;
 			parentGameWorld.SendMessage ("OnGameWon");
-			Vector3 animationLocation = new Vector3(coll.transform.position.x,coll.transform.position.y,coll.transform.position.z-5);
 			if (level_ID_text != null) {
 				level_ID_text.text = "" + SceneManager.GetActiveScene ().buildIndex;
 			}
