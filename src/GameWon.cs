@@ -36,8 +36,8 @@ public class GameWon : MonoBehaviour {
 			Vector2 newPosition = Vector2.Lerp(_mainCamera.transform.position, transform.position, Time.fixedDeltaTime);
 			_mainCamera.transform.position = new Vector3(newPosition.x, newPosition.y, _mainCamera.transform.position.z);
 
-			float target = _mainCamera.GetComponent<Camera>().orthographicSize;
-			_mainCamera.GetComponent<Camera>().orthographicSize = Mathf.Lerp(target, 1, Time.fixedDeltaTime);
+			float currentSize = _mainCamera.GetComponent<Camera>().orthographicSize;
+			_mainCamera.GetComponent<Camera>().orthographicSize = Mathf.Lerp(currentSize, 1, Time.fixedDeltaTime);
 
 			elapsedTime += Time.deltaTime;
 			// alreadyCanvasLoaded makes the spawning and saving run only once per win.
